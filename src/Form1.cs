@@ -132,6 +132,12 @@ namespace AppManager
             GetModules()[0].FullyQualifiedName);
 
          strStartAppDir=Environment.GetFolderPath(Environment.SpecialFolder.Programs);
+         // Where the host names no Programs folder, the device's own is taken, in the form that
+         // DirectoryInfo.FullName gives back, so that ".." leads back to the same string.
+         if (strStartAppDir.Length==0)
+         {
+            strStartAppDir=new DirectoryInfo("\\Windows\\Start Menu\\Programs").FullName;
+         }
             
          // OK stays disabled until a file or applet is chosen or manual entry is selected.
          menuItem1.Enabled=false;
@@ -240,7 +246,7 @@ namespace AppManager
          textBoxLaunchPath.Enabled=false;
         
          // defbtn.bmp must sit next to the executable, or construction fails.
-         bmDefImg = new Bitmap(strAppDir+"\\defbtn.bmp");
+         bmDefImg = new Bitmap(Path.Combine(strAppDir,"defbtn.bmp"));
          this.pictureBox.Image = bmDefImg;
 
          // Setting the index raises comboBoxFolders_SelectedIndexChanged, which fills the list and
@@ -336,10 +342,10 @@ namespace AppManager
          if (path!=this.strNavStartDir)
          {
             ListViewItem Link = new ListViewItem("..");
-            // The parent is everything before the last backslash, for example "\Windows\Start
+            // The parent is everything before the last separator, for example "\Windows\Start
             // Menu" becomes "\Windows". A top-level folder gives an empty string and falls back to
             // the start folder.
-            string ParentPath = path.Substring(0,path.LastIndexOf("\\"));
+            string ParentPath = path.Substring(0,path.LastIndexOf(Path.DirectorySeparatorChar));
 
             if (ParentPath.Length==0)
             {
@@ -457,7 +463,7 @@ namespace AppManager
          }
          // The icon file name and the registry "Image" value are both derived from strPos, so the
          // two stay paired.
-         pictureBox.Image.Save(strAppDir+"\\i"+strPos+".bmp",System.Drawing.Imaging.ImageFormat.Bmp);
+         pictureBox.Image.Save(Path.Combine(strAppDir,"i"+strPos+".bmp"),System.Drawing.Imaging.ImageFormat.Bmp);
          // CreateSubKey opens the subkey or creates it, one subkey per -key and -pos pair. Any
          // previous values for the slot are overwritten.
          RegistryKey regKey=Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\SELVILINApplicationManager\"+strRegKey+@"\Items\"+strPos);
@@ -641,7 +647,7 @@ namespace AppManager
          }
          else if (comboBoxFolders.SelectedIndex==2)
          {
-            this.strNavStartDir=this.strAppDir.Substring(0,this.strAppDir.LastIndexOf("\\"))+"\\utils";
+            this.strNavStartDir=this.strAppDir.Substring(0,this.strAppDir.LastIndexOf(Path.DirectorySeparatorChar))+Path.DirectorySeparatorChar+"utils";
             this.comboBoxFilter.SelectedIndex=5;
             this.comboBoxFilter.Enabled = true;
             this.listViewApps.Enabled=true;
