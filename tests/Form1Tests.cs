@@ -18,9 +18,13 @@ namespace AppManager.Tests
       const string Programs = "/Windows/Start Menu/Programs";
       static readonly string AppDir = Path.GetDirectoryName(typeof(Form1).Assembly.Location);
 
-      static Form1 New(params string[] args)
+      static Form1Tests()
       {
          Directory.CreateDirectory(Programs);
+      }
+
+      static Form1 New(params string[] args)
+      {
          Form1 form = new Form1(args);
          form.Show();
          return form;
