@@ -105,6 +105,12 @@ namespace AppManager
         Win32.SHGetFileInfo(fileName, 0, ref shInfo, (uint)Marshal.SizeOf(shInfo),
            Win32.SHGFI_ICON | flags);
 
+        // A failed lookup leaves no handle, and gives no icon.
+        if (shInfo.hIcon==IntPtr.Zero)
+        {
+           return null;
+        }
+
         // Clone gives a managed copy that stays valid after DestroyIcon releases the native handle
         // on the next line.
         Icon icon = (Icon)Icon.FromHandle(shInfo.hIcon).Clone();
@@ -364,6 +370,7 @@ namespace AppManager
             if (icon!=null)
             {
                imageListApps.Images.Add(icon);
+               icon.Dispose();
                Link.ImageIndex = imageListApps.Images.Count-1;
             }
             else
@@ -394,6 +401,7 @@ namespace AppManager
             if (icon!=null)
             {
                imageListApps.Images.Add(icon);
+               icon.Dispose();
                Link.ImageIndex = imageListApps.Images.Count-1;
             }
             else
@@ -432,6 +440,7 @@ namespace AppManager
                if (icon!=null)
                {
                   imageListApps.Images.Add(icon);
+                  icon.Dispose();
                   Link.ImageIndex = imageListApps.Images.Count-1;
                }
                else
@@ -472,6 +481,7 @@ namespace AppManager
          regKey.SetValue("LaunchParms",textBoxLaunchParms.Text);
          regKey.SetValue("Image",strPos);
          regKey.Flush();
+         regKey.Close();
          this.Close();
       }
       #endregion
@@ -553,7 +563,9 @@ namespace AppManager
                   {
                      bFolderGoto=false;
                      menuItem1.Enabled = true;
-                     this.pictureBox.Image = this.imageListApps.Images[listViewApps.Items[lastIndex].ImageIndex];
+                     // A file whose icon lookup failed has no image, and shows the default one.
+                     this.pictureBox.Image = listViewApps.Items[lastIndex].ImageIndex<0 ? bmDefImg :
+                        this.imageListApps.Images[listViewApps.Items[lastIndex].ImageIndex];
                      textBoxName.Text=listViewApps.Items[lastIndex].Text;
                      textBoxLaunchPath.Text=listViewApps.Items[lastIndex].SubItems[2].Text;
                      pictureBox.Enabled=true;
@@ -608,6 +620,7 @@ namespace AppManager
             // list-view image size.
             this.pictureBox.Image = imageListAppsTmp.Images[0];
             this.imageListAppsTmp.Images.Clear();
+            bmp.Dispose();
          }
       }
       #endregion

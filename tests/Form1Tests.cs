@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AppManager;
 using Microsoft.Win32;
@@ -17,6 +18,9 @@ namespace AppManager.Tests
    {
       const string Programs = "/Windows/Start Menu/Programs";
       static readonly string AppDir = Path.GetDirectoryName(typeof(Form1).Assembly.Location);
+
+      [DllImport("libc")]
+      static extern int symlink(string target, string link);
 
       static Form1Tests()
       {
@@ -169,6 +173,8 @@ namespace AppManager.Tests
       {
          File.WriteAllText("/Windows/apmtest.exe", "");
          File.WriteAllText("/Windows/apmtest_link.lnk", "");
+         // A link whose target is gone: its icon lookup fails.
+         symlink("/Windows/apmtest_gone.exe", "/Windows/apmtest_gone.lnk");
          try
          {
             using (Form1 form = New("-pos=1", "-dg=3"))
@@ -189,12 +195,17 @@ namespace AppManager.Tests
                Assert.True(path.Enabled);
                Assert.True(parms.Enabled);
                Assert.Equal("", parms.Text);
+
+               Tap(form, "apmtest_gone");
+               Assert.Equal("/Windows/apmtest_gone.lnk", path.Text);
+               Assert.Same(Get<Bitmap>(form, "bmDefImg"), Get<PictureBox>(form, "pictureBox").Image);
             }
          }
          finally
          {
             File.Delete("/Windows/apmtest.exe");
             File.Delete("/Windows/apmtest_link.lnk");
+            File.Delete("/Windows/apmtest_gone.lnk");
          }
       }
 
